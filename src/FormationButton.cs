@@ -33,7 +33,7 @@ public class FormationButton : MonoBehaviour
             return;
         }
 
-        if (EventSystem.current.IsPointerOverGameObject() || PrivacyPolicy.Instance.IsPolicyActive() || NotificationUI.Instance.IsUIActive)
+        if (EventSystem.current.IsPointerOverGameObject() || PrivacyPolicy.Instance.IsPolicyActive() || NotificationWindow.Instance.IsUIActive)
         {
             return;
         }

@@ -28,6 +28,11 @@ public class NotificationWindow : MonoBehaviour
         _notificationText.text = text;
     }
 
+    public bool IsUIActive
+    {
+        get { return _window.activeInHierarchy; }
+    }
+
     public void OnButtonOk()
     {
         _window.SetActive(false);

@@ -6,7 +6,7 @@ public class Review : UnityEngine.MonoBehaviour {
 	bool _showedAskForReview;
 
 	void Start() {
-		
+		AskForReview();
 	}
 
 	void AskForReview() {

@@ -21,9 +21,14 @@ public class UnitInfo
 public class UnitsRegistry : MonoBehaviour
 {
     /// <summary>
-    /// Stays null until Init runs, so any lookup before that throws.
+    /// Filled by Init, which Awake calls.
     /// </summary>
     public static Dictionary<UnitTypes, UnitInfo> UnitsInfo;
+
+    void Awake()
+    {
+        Init();
+    }
 
     public static void Init()
     {

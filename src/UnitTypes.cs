@@ -1,0 +1,19 @@
+public enum UnitTypes
+{
+    GoldMiner,
+    UnarmedKnight,
+    Archer,
+    Giant,
+    Goblin,
+    Bot,
+    Wizard,
+    ShieldKnight,
+    Cavalry,
+    GoblinCavalry,
+    EnemyViking,
+    GoldMinerAlien,
+    BotAlien,
+    GoblinAlien,
+    GiantAlien,
+    Skeleton
+}
