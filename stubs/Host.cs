@@ -33,7 +33,7 @@ public static class Host
                 Send(b, "Update");
             }
         }
-        if (Input._buttonDown && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out var hit))
+        if (Input._buttonDown && Camera.main && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out var hit))
         {
             foreach (var b in Live<MonoBehaviour>().Where(b => b.gameObject == hit.collider.gameObject))
             {
