@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using static Host;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,7 +19,7 @@ static class Program
     static void Main()
     {
         BuildMap();
-        Host.Frame(Step);
+        Frame(Step);
         PrintStatus();
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -31,36 +32,36 @@ static class Program
                     Press(string.Join(" ", a));
                     break;
                 case "play":
-                    Host.Reset();
+                    Reset();
                     BuildLevel();
-                    Host.Frame(Step);
+                    Frame(Step);
                     break;
                 case "wait":
                     for (int i = 0; i < Number(a[1]) * 30; i++)
                     {
-                        Host.Frame(Step);
+                        Frame(Step);
                     }
                     break;
                 case "swipe":
                     for (int i = 0; i <= 6; i++)
                     {
-                        Host.Mouse(500 + Number(a[1]) * Math.Min(i, 5) / 5, 300, i < 6);
-                        Host.Frame(Step);
+                        Mouse(500 + Number(a[1]) * Math.Min(i, 5) / 5, 300, i < 6);
+                        Frame(Step);
                     }
                     break;
                 case "click":
-                    Host.Mouse(Number(a[1]), Number(a[2]), true);
-                    Host.Frame(Step);
-                    Host.Mouse(Number(a[1]), Number(a[2]), false);
-                    Host.Frame(Step);
+                    Mouse(Number(a[1]), Number(a[2]), true);
+                    Frame(Step);
+                    Mouse(Number(a[1]), Number(a[2]), false);
+                    Frame(Step);
                     break;
                 case "key" when a[1] == "escape":
-                    Host.Key(KeyCode.Escape);
-                    Host.Frame(Step);
+                    Key(KeyCode.Escape);
+                    Frame(Step);
                     break;
                 case "press":
                     Press(a[1]);
-                    Host.Frame(Step);
+                    Frame(Step);
                     break;
                 default:
                     Console.WriteLine("commands: select Z L, selectnew Z L, play, wait S, swipe DX, click X Y, key escape, press NAME");
@@ -76,7 +77,7 @@ static class Program
     {
         foreach (var go in _buttons.Where(b => b && b.name == name).ToList())
         {
-            Host.Click(go);
+            Click(go);
         }
     }
 
@@ -89,24 +90,6 @@ static class Program
     static string Units(List<GameObject> units)
     {
         return string.Join(" ", units.Where(u => u).Select(u => u.GetComponent<Character>()).Select(c => c.UnitType + ":" + c.lives));
-    }
-
-    static GameObject Make(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent);
-        go.transform.localPosition = new Vector3(x, y, z);
-        return go;
-    }
-
-    static T Add<T>(GameObject go, params object[] fields) where T : Component, new()
-    {
-        var c = go.AddComponent<T>();
-        for (int i = 0; i < fields.Length; i += 2)
-        {
-            Host.Set(c, (string)fields[i], fields[i + 1]);
-        }
-        return c;
     }
 
     /// <summary>An object whose showing the status line reports.</summary>
@@ -164,12 +147,12 @@ static class Program
     static void BuildLevel()
     {
         _status.Clear();
-        Add<EnergyBall>(Host.Prefab("Game/EnergyBall"));
-        var gold = Host.Prefab("Game/Gold/Gold0");
+        Add<EnergyBall>(Prefab("Game/EnergyBall"));
+        var gold = Prefab("Game/Gold/Gold0");
         Add<GoldResource>(gold, "_container", Make("Container", gold.transform).transform);
         foreach (UnitTypes type in Enum.GetValues(typeof(UnitTypes)))
         {
-            Add<Character>(Host.Prefab("Units/" + type)).UnitType = type;
+            Add<Character>(Prefab("Units/" + type)).UnitType = type;
         }
 
         var castle = Make("PlayerCastle");
@@ -200,11 +183,12 @@ static class Program
         var sounds = Make("Sounds");
         var clip = new AudioClip { length = 1 };
         Func<AudioSource> source = () => Add<AudioSource>(Make("Source", sounds.transform), "clip", clip);
-        var gameSounds = Add<GameSounds>(sounds, "_buttonSound", source(), "_robotReadySound", source(), "_goblinReadySound", source(), "_wizardReadySound", source());
+        var fields = new List<object> { "_buttonSound", source(), "_robotReadySound", source(), "_goblinReadySound", source(), "_wizardReadySound", source() };
         foreach (var group in new[] { "_soldierReadySound", "_winSounds", "_swordSounds", "_splatSounds", "_battleStartSound" })
         {
-            Host.Set(gameSounds, group, Add<SoundsGroup>(Make(group, sounds.transform), "_soundClips", new[] { clip }, "_audioSource", new[] { source(), source() }));
+            fields.AddRange(new object[] { group, Add<SoundsGroup>(Make(group, sounds.transform), "_soundClips", new[] { clip }, "_audioSource", new[] { source(), source() }) });
         }
+        Add<GameSounds>(sounds, fields.ToArray());
 
         var window = Panel("notification", ui.transform);
         var notification = Add<NotificationWindow>(Make("Notification"), "_notificationText", Add<TextMeshProUGUI>(Make("Text", window.transform)), "_window", window);

@@ -74,18 +74,32 @@ public static class Host
         EventSystem.current._overUI = false;
     }
 
-    /// <summary>What a scene file does: sets a serialized field by its name.</summary>
-    public static void Set(object target, string field, object value)
+    /// <summary>What a scene file does: an object under a parent, at a local position.</summary>
+    public static GameObject Make(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
     {
-        for (var t = target.GetType(); ; t = t.BaseType)
+        var go = new GameObject(name);
+        go.transform.SetParent(parent);
+        go.transform.localPosition = new Vector3(x, y, z);
+        return go;
+    }
+
+    /// <summary>What a scene file does: adds a script and sets its serialized fields, given as name and value pairs.</summary>
+    public static T Add<T>(GameObject go, params object[] fields) where T : Component, new()
+    {
+        var c = go.AddComponent<T>();
+        for (int i = 0; i < fields.Length; i += 2)
         {
-            var f = t.GetField(field, Flags | BindingFlags.DeclaredOnly);
-            if (f != null)
+            for (var t = c.GetType(); ; t = t.BaseType)
             {
-                f.SetValue(target, value);
-                return;
+                var f = t.GetField((string)fields[i], Flags | BindingFlags.DeclaredOnly);
+                if (f != null)
+                {
+                    f.SetValue(c, fields[i + 1]);
+                    break;
+                }
             }
         }
+        return c;
     }
 
     /// <summary>What a Resources folder does: holds a prefab under its path, outside the running scene.</summary>

@@ -165,6 +165,7 @@ namespace UnityEngine
         public Vector3 eulerAngles;
 
         public Transform parent => _parent;
+        public Transform GetChild(int index) => _children[index];
 
         public Vector3 position
         {
