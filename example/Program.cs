@@ -200,7 +200,7 @@ static class Program
         {
             var formation = Make("Formation" + i, null, 10 + i * 5, 5, 20);
             Add<BoxCollider>(formation, "size", new Vector3(4, 4, 4));
-            Add<FormationButton>(formation).Init(i, 0);
+            Add<FormationButton>(formation);
         }
 
         var unitActions = Panel("unitActions", ui.transform);
