@@ -112,15 +112,17 @@ static class Program
     {
         var objectives = Make("Objectives");
         var panel = Panel("objectives", objectives.transform, false);
-        var objectivesUI = Add<LocationObjectivesUIOnMap>(objectives, "_UIAnimator", Add<Animator>(objectives),
+        var animator = Add<Animator>(objectives);
+        var objectivesUI = Add<LocationObjectivesUIOnMap>(objectives, "_UIAnimator", animator,
             "_objectivesUI", panel, "_needMoreStarsUI", Panel("needMoreStars", objectives.transform, false));
         UIButton("closeobjectives", panel.transform, objectivesUI.CloseObjectives);
 
         var objectivesNew = Make("ObjectivesNew");
         var panelNew = Panel("objectivesNew", objectivesNew.transform, false);
         var text = Add<TextMeshProUGUI>(Make("Text", panelNew.transform));
+        Animator animatorNew;
         var objectivesUINew = Add<LocationObjectivesUIOnMapNew>(objectivesNew, "_objectivesText", text,
-            "_objectiveIcon", Add<Image>(Make("Icon", panelNew.transform)), "_UIAnimator", Add<Animator>(objectivesNew),
+            "_objectiveIcon", Add<Image>(Make("Icon", panelNew.transform)), "_UIAnimator", animatorNew = Add<Animator>(objectivesNew),
             "_objectivesUI", panelNew, "_needMoreStarsUI", Panel("needMoreStarsNew", objectivesNew.transform, false));
         UIButton("closeobjectives", panelNew.transform, objectivesUINew.CloseObjectives);
 
@@ -141,7 +143,7 @@ static class Program
                     "_lockImage", Make("Lock", buttonNew.transform), "_stars", Make("Stars", buttonNew.transform)).OnPress;
             }
         }
-        _status.Add(() => "mission " + GameModel.Level + ": " + text.text + " (circle at " + circle.position + ")");
+        _status.Add(() => "mission " + GameModel.Level + ": " + text.text + " (circle at " + circle.position + ") | animations: " + animator.state + ", " + animatorNew.state);
     }
 
     static void BuildLevel()
