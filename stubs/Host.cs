@@ -45,7 +45,7 @@ public static class Host
             Invokes.Remove(call);
             if (call.target)
             {
-                call.target.GetType().GetMethod(call.method, Flags).Invoke(call.target, BindingFlags.DoNotWrapExceptions, null, null, null);
+                Send(call.target, call.method);
             }
         }
         foreach (var o in Pending.ToList())
