@@ -63,8 +63,7 @@ namespace UnityEngine
             var go = new GameObject(source.name) { _active = source._active };
             map[source] = go;
             map[source.transform] = go.transform;
-            go.transform._parent = parent;
-            parent?._children.Add(go.transform);
+            go.transform.SetParent(parent);
             go.transform.localPosition = source.transform.localPosition;
             go.transform.localScale = source.transform.localScale;
             go.transform.eulerAngles = source.transform.eulerAngles;
