@@ -46,16 +46,16 @@ public class EnergyBall : MonoBehaviour
 
         if (currentTarget != null)
         {
-            var v1 = currentTarget.position;
+            var aimPoint = currentTarget.position;
             // Aims 2 units above the target's pivot and moves at 10 units per second.
-            v1.y += 2.0f;
-            transform.position = Vector3.MoveTowards(transform.position, v1, 10.0f * Time.deltaTime);
+            aimPoint.y += 2.0f;
+            transform.position = Vector3.MoveTowards(transform.position, aimPoint, 10.0f * Time.deltaTime);
 
             // Applying damage
             Character character = currentTarget.GetComponent<Character>();
             // Damage lands only when the ball is within 0.2 of the aim point, and the ball is
             // destroyed right after, so each ball hits at most once.
-            if (Vector3.Distance(transform.position, v1) < 0.2f)
+            if (Vector3.Distance(transform.position, aimPoint) < 0.2f)
             {
                 if (character.UnitType != UnitTypes.Skeleton)
                 {
