@@ -14,14 +14,14 @@ public class SoundsGroup : MonoBehaviour
 	public void PlayRandomSound()
     {
         int r = UnityEngine.Random.Range(0, _soundClips.Length);
-        bool haveFreeAudioSoruces = false;
+        bool haveFreeAudioSources = false;
         for (int i = 0; i < _audioSource.Length; i++)
         {
             if (!_audioSource[i].isPlaying)
             {
                 _audioSource[i].clip = _soundClips[r];
                 _audioSource[i].Play();
-                haveFreeAudioSoruces = true;
+                haveFreeAudioSources = true;
             }
         }
     }
@@ -33,7 +33,7 @@ public class SoundsGroup : MonoBehaviour
     public void PlayRandomSound(float pitch)
     {
         int r = UnityEngine.Random.Range(0, _soundClips.Length);
-        bool haveFreeAudioSoruces = false;
+        bool haveFreeAudioSources = false;
         for (int i = 0; i < _audioSource.Length; i++)
         {
             if (!_audioSource[i].isPlaying)
@@ -41,7 +41,7 @@ public class SoundsGroup : MonoBehaviour
                 _audioSource[i].clip = _soundClips[r];
                 _audioSource[i].Play();
                 _audioSource[i].pitch = pitch;
-                haveFreeAudioSoruces = true;
+                haveFreeAudioSources = true;
             }
         }
     }
@@ -53,7 +53,7 @@ public class SoundsGroup : MonoBehaviour
     public void PlayRandomSound(Vector3 soundPosition)
     {
         int r = UnityEngine.Random.Range(0, _soundClips.Length);
-        bool haveFreeAudioSoruces = false;
+        bool haveFreeAudioSources = false;
         for (int i = 0; i < _audioSource.Length; i++)
         {
             if (!_audioSource[i].isPlaying)
@@ -62,7 +62,7 @@ public class SoundsGroup : MonoBehaviour
                 _audioSource[i].Play();
                 _audioSource[i].transform.position = soundPosition;
 
-                haveFreeAudioSoruces = true;
+                haveFreeAudioSources = true;
             }
         }
     }

@@ -41,14 +41,14 @@ public class TutorialController : MonoBehaviour
         // the two stay paired only if these values don't change while the object is enabled.
         if (GameModel.CurrentLocationIndex == 0 && GameModel.Level == 0)
         {
-            GameModel.OnPlayerAttackStart += RecieveCommandAttack;
+            GameModel.OnPlayerAttackStart += ReceiveCommandAttack;
         }
     }
     private void OnDisable()
     {
         if (GameModel.CurrentLocationIndex == 0 && GameModel.Level == 0)
         {
-            GameModel.OnPlayerAttackStart -= RecieveCommandAttack;
+            GameModel.OnPlayerAttackStart -= ReceiveCommandAttack;
         }
     }
     
@@ -215,7 +215,7 @@ public class TutorialController : MonoBehaviour
 
     }
 
-    private void RecieveCommandAttack()
+    private void ReceiveCommandAttack()
     {
         // Compares delegates to ignore attack events outside the attack step.
         if (_tutorialAction == ActionAttack)
