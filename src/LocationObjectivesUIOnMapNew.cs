@@ -43,10 +43,10 @@ public class LocationObjectivesUIOnMapNew : MonoBehaviour
         _needMoreStarsUI.SetActive(false);
         _objectivesText.text = locationInfo.MissionText;
 
-        Debug.Log(locationInfo.MissionText.ToCharArray().Length);
+        Debug.Log(locationInfo.MissionText.Length);
         // Texts longer than 30 characters get the smaller 48 size so they fit the panel; shorter
         // ones use 57. MissionText must not be null.
-        if (locationInfo.MissionText.ToCharArray().Length > 30)
+        if (locationInfo.MissionText.Length > 30)
         {
             _objectivesText.fontSize = 48;
         }
