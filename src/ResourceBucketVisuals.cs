@@ -4,11 +4,11 @@ public class ResourceBucketVisuals : MonoBehaviour
 {
     [SerializeField] private Transform _fill;
 
-    [SerializeField] private UnityEngine.Vector3 _scaleEmpty;
-    [SerializeField] private UnityEngine.Vector3 _scaleFull;
+    [SerializeField] private Vector3 _scaleEmpty;
+    [SerializeField] private Vector3 _scaleFull;
     
-    [SerializeField] private UnityEngine.Vector3 _posEmpty;
-    [SerializeField] private UnityEngine.Vector3 _posFull;
+    [SerializeField] private Vector3 _posEmpty;
+    [SerializeField] private Vector3 _posFull;
 
     // Use this for initialization
     void Start()
@@ -24,9 +24,7 @@ public class ResourceBucketVisuals : MonoBehaviour
     /// </summary>
     public void SetFillPercent(float percent)
     {
-        _fill.transform.localPosition =
-            (UnityEngine.Vector3.Lerp(_posEmpty, _posFull, percent));
-        _fill.transform.localScale  =
-           (UnityEngine.Vector3.Lerp(_scaleEmpty, _scaleFull, percent));
+        _fill.localPosition = Vector3.Lerp(_posEmpty, _posFull, percent);
+        _fill.localScale = Vector3.Lerp(_scaleEmpty, _scaleFull, percent);
     }
 }
