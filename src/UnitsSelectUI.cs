@@ -24,7 +24,7 @@ public class UnitsSelectUI : MonoBehaviour
             // always available.
             if (GameModel.Level >= _unitUnlockLevel[i])
             {
-                _unitsButtons[i].gameObject.SetActive(true);
+                _unitsButtons[i].SetActive(true);
             }
             else
             {
@@ -44,7 +44,7 @@ public class UnitsSelectUI : MonoBehaviour
     {
         for (int i = 0; i < _unitsSelect.Length; i++)
         {
-            _unitsSelect[i].gameObject.SetActive(false);
+            _unitsSelect[i].SetActive(false);
         }
     }
 }
