@@ -105,16 +105,12 @@ public class EnergyBall : MonoBehaviour
             {
                 if (Vector3.Distance(transform.position, unit.transform.position) < dist)
                 {
-                    if (unit != null)
+                    dist = Vector3.Distance(transform.position, unit.transform.position);
+                    // Once a target within 2 units is held, nearer units later in the list do
+                    // not replace it.
+                    if (!currentTarget || Vector3.Distance(transform.position, currentTarget.position) > 2.0f)
                     {
-                        dist = Vector3.Distance(transform.position, unit.transform.position);
-                        // Once a target within 2 units is held, nearer units later in the list do
-                        // not replace it.
-                        if (!currentTarget || (currentTarget &&
-                                                Vector3.Distance(transform.position, currentTarget.position) > 2.0f))
-                        {
-                            currentTarget = unit.transform;
-                        }
+                        currentTarget = unit.transform;
                     }
                 }
             }
