@@ -18,7 +18,7 @@ public class GoldResource : MonoBehaviour
         // Registers in GameModel.GoldResources. DestroyGold is the matching removal.
         GameModel.GoldResources.Add(this);
         // Remaining starts at 0.3..1.3. Lerp clamps at 1, so anything above 1 shows full scale.
-        _resourceRemaining = 0.3f + UnityEngine.Random.value * 1f;
+        _resourceRemaining = 0.3f + UnityEngine.Random.value;
         UpdateScale();
     }
 
