@@ -14,14 +14,12 @@ public class SoundsGroup : MonoBehaviour
 	public void PlayRandomSound()
     {
         int r = UnityEngine.Random.Range(0, _soundClips.Length);
-        bool haveFreeAudioSources = false;
         for (int i = 0; i < _audioSource.Length; i++)
         {
             if (!_audioSource[i].isPlaying)
             {
                 _audioSource[i].clip = _soundClips[r];
                 _audioSource[i].Play();
-                haveFreeAudioSources = true;
             }
         }
     }
@@ -33,7 +31,6 @@ public class SoundsGroup : MonoBehaviour
     public void PlayRandomSound(float pitch)
     {
         int r = UnityEngine.Random.Range(0, _soundClips.Length);
-        bool haveFreeAudioSources = false;
         for (int i = 0; i < _audioSource.Length; i++)
         {
             if (!_audioSource[i].isPlaying)
@@ -41,7 +38,6 @@ public class SoundsGroup : MonoBehaviour
                 _audioSource[i].clip = _soundClips[r];
                 _audioSource[i].Play();
                 _audioSource[i].pitch = pitch;
-                haveFreeAudioSources = true;
             }
         }
     }
@@ -53,7 +49,6 @@ public class SoundsGroup : MonoBehaviour
     public void PlayRandomSound(Vector3 soundPosition)
     {
         int r = UnityEngine.Random.Range(0, _soundClips.Length);
-        bool haveFreeAudioSources = false;
         for (int i = 0; i < _audioSource.Length; i++)
         {
             if (!_audioSource[i].isPlaying)
@@ -61,8 +56,6 @@ public class SoundsGroup : MonoBehaviour
                 _audioSource[i].clip = _soundClips[r];
                 _audioSource[i].Play();
                 _audioSource[i].transform.position = soundPosition;
-
-                haveFreeAudioSources = true;
             }
         }
     }
